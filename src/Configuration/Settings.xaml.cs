@@ -28,6 +28,13 @@ namespace WikiquoteScreensaverWPF.Configuration {
 
         public Settings() {
             this.InitializeComponent();
+            this.FontWeightCheckBox.Content = Properties.Resources.Bold;
+            this.FontStyleCheckBox.Content = Properties.Resources.Italic;
+            this.SelectUILanguageBox.ItemsSource = CultureResources.SupportedCultures;
+            this.ForegroundColorButton.Content = Properties.Resources.SelectForegroundColor;
+            this.BackgroundColorButton.Content = Properties.Resources.SelectBackgroundColor;
+            this.OkButton.Content = Properties.Resources.Ok;
+            this.CancelButton.Content = Properties.Resources.Cancel;
 
             // Any property change on the shared settings marks the dialog dirty, including changes
             // made through the colour picker binding.
@@ -56,6 +63,10 @@ namespace WikiquoteScreensaverWPF.Configuration {
             }
 
             this.FontChooserBox.ItemsSource = Fonts.SystemFontFamilies;
+
+            // Bound once the items are there, so that the stored font and size are selected.
+            this.FontChooserBox.SetBinding(ComboBox.SelectedValueProperty, new Binding("FontFamily") { Source = Properties.Settings.Default });
+            this.FontSizeChooserBox.SetBinding(ComboBox.SelectedValueProperty, new Binding("FontSize") { Source = Properties.Settings.Default });
         }
 
         void OkButton_Click(object sender, RoutedEventArgs e) {
