@@ -17,7 +17,7 @@ namespace WikiquoteScreensaverLib.Common {
         // Group 1 holds the title of a link section.
         private static readonly Regex HEADING = new Regex(@"^=+\s*(?:(See also|External links)|.*?)\s*=+\s*$", RegexOptions.IgnoreCase);
 
-        // A link becomes its label or target; then emphasis and tags go.
+        // References and templates go, a link becomes its label or target; then emphasis and tags go.
         private static readonly Regex REFERENCES_TEMPLATES_LINKS =
                 new Regex(@"<ref[^>]*/>|<ref[^>]*>.*?</ref>|\{\{.*?\}\}|\[\[(?:[^\]|]*\|)?([^\]]*)\]\]");
 
