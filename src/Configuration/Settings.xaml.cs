@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -38,8 +39,7 @@ namespace WikiquoteScreensaverWPF.Configuration {
 
             // Any property change on the shared settings marks the dialog dirty, including changes
             // made through the colour picker binding.
-            Properties.Settings.Default.PropertyChanged +=
-                    delegate { this._dirty = true; };
+            PropertyChangedEventManager.AddHandler(Properties.Settings.Default, delegate { this._dirty = true; }, String.Empty);
         }
 
         void Window_Loaded(object sender, RoutedEventArgs e) {
