@@ -110,8 +110,7 @@ namespace WikiquoteScreensaverWPF.Configuration {
 
         void SelectUILanguageBox_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (this._selectedItemSet) {
-                CultureInfo cultureInfo = this.SelectUILanguageBox.SelectedItem as CultureInfo;
-                Properties.Settings.Default.Language = XmlLanguage.GetLanguage(cultureInfo.IetfLanguageTag);
+                Properties.Settings.Default.Language = XmlLanguage.GetLanguage((this.SelectUILanguageBox.SelectedItem as CultureInfo).IetfLanguageTag);
             }
             e.Handled = true;
         }
